@@ -1,0 +1,43 @@
+using Android.Content;
+using Android.Net;
+using Android.OS;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+using NorleNo.Core.Model;
+using NorleNo.Droid.Utilities;
+using Java.Interop;
+
+namespace NorleNo.Droid.UI
+{
+    /// <summary>
+    /// Inflates list_item into itself, so seccion_image and seccion_layout are found as its
+    /// descendants.
+    /// </summary>
+    class MainView : FrameLayout
+    {
+        public long VersionNumber;
+        public MainView(Context context) : base(context)
+        {
+
+            var inflater = (LayoutInflater)Context.GetSystemService(Context.LayoutInflaterService).JavaCast<LayoutInflater>();
+            inflater.Inflate(Resource.Layout.list_item, this, true);
+        }
+
+        private Seccion bi;
+
+        /// <summary>
+        /// Set by the adapter to the section the row currently shows.
+        /// </summary>
+        public Seccion Seccion
+        {
+
+            get { return bi; }
+            set
+            {
+                bi = value;
+            }
+        }
+    }
+}
