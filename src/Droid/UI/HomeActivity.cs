@@ -5,7 +5,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Views;
-using Android.Views.InputMethods;
 using Android.Widget;
 using NorleNo.Core.Model;
 using NorleNo.Core.ViewModels;
@@ -124,8 +123,8 @@ namespace NorleNo.Droid.UI
             public override View GetView(int position, View convertView, ViewGroup parent)
             {
                 MainView itemListingView = EnsureView(convertView);
-                var image = itemListingView.FindViewById<ImageView>(Resource.Id.seccion_image);
-                var layout = itemListingView.FindViewById<LinearLayout>(Resource.Id.seccion_layout);
+                var image = itemListingView.FindViewById<ImageView>(Resource.Id.img_button);
+                var layout = itemListingView.FindViewById<LinearLayout>(Resource.Id.ll_row);
 
                 Seccion seccion = GetItem(position);
 

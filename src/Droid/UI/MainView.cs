@@ -12,7 +12,7 @@ using Java.Interop;
 namespace NorleNo.Droid.UI
 {
     /// <summary>
-    /// Inflates list_item into itself, so seccion_image and seccion_layout are found as its
+    /// Inflates HomeListItem into itself, so img_button and ll_row are found as its
     /// descendants.
     /// </summary>
     class MainView : FrameLayout
@@ -22,7 +22,7 @@ namespace NorleNo.Droid.UI
         {
 
             var inflater = (LayoutInflater)Context.GetSystemService(Context.LayoutInflaterService).JavaCast<LayoutInflater>();
-            inflater.Inflate(Resource.Layout.list_item, this, true);
+            inflater.Inflate(Resource.Layout.HomeListItem, this, true);
         }
 
         private Seccion bi;

@@ -8,10 +8,8 @@ using Android.Webkit;
 using Android.Graphics;
 using NorleNo.Droid.Utilities;
 using System.Collections.Generic;
-using RestSharp.Contrib;
 using Uri=System.Uri;
 using Xamarin.Social.Services;
-using Class=Java.Lang.Class;
 using System.Text.RegularExpressions;
 
 namespace NorleNo.Droid.UI
@@ -54,7 +52,7 @@ namespace NorleNo.Droid.UI
         {
             base.OnCreate(bundle);
 
-            SetContentView(Resource.Layout.PlayerViewLayout);
+            SetContentView(Resource.Layout.PlayView);
 
             _font = Typeface.CreateFromAsset(Assets, "fonts/Swiss721BT.ttf");
             
@@ -77,7 +75,7 @@ namespace NorleNo.Droid.UI
 
             LogUtils.LogInfo(TAG, "embed:" + _embed);
 
-            var tvTitle = FindViewById<TextView>(Resource.Id.tvCellTitle);
+            var tvTitle = FindViewById<TextView>(Resource.Id.tv_titulo);
             tvTitle.Typeface = _font;
             tvTitle.Text = _name;
             const int maxLetters = 40;
@@ -86,22 +84,22 @@ namespace NorleNo.Droid.UI
                 tvTitle.Text = _name.Substring(0, maxLetters) + " ...";
             }
 
-            var tvDescription = FindViewById<TextView>(Resource.Id.tvCellDescription);
+            var tvDescription = FindViewById<TextView>(Resource.Id.tv_descripcion);
             tvDescription.Typeface = _font;
             tvDescription.Text = _description;
 
-            var tvPlays = FindViewById<TextView>(Resource.Id.tvPlays);
+            var tvPlays = FindViewById<TextView>(Resource.Id.tv_visitas);
             tvPlays.Typeface = _font;
             tvPlays.Text = "Visitas: " + _visitas;
 
             
-            _progress = FindViewById<ProgressBar>(Resource.Id.pbVideoPlayer);
+            _progress = FindViewById<ProgressBar>(Resource.Id.progressBar1);
 
-            webView = FindViewById<WebView>(Resource.Id.wvVideoPlayer);
+            webView = FindViewById<WebView>(Resource.Id.wv_video);
 
-            var ibTwitter = FindViewById<Button>(Resource.Id.ibTwitter);
+            var ibTwitter = FindViewById<Button>(Resource.Id.ib_twitter);
             
-            var ibFacebook = FindViewById<Button>(Resource.Id.ibFacebook);
+            var ibFacebook = FindViewById<Button>(Resource.Id.ib_facebook);
 
 
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using Android.App;
 using Android.Content;
+using Android.Content.Res;
 using Android.Content.PM;
 using Android.Graphics;
 using Android.Media;
@@ -10,7 +11,6 @@ using Android.Net;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
-using Android.Views.Animations;
 using Android.Widget;
 using NorleNo.Core.Model;
 using NorleNo.Core.ViewModels;
@@ -90,7 +90,7 @@ namespace NorleNo.Droid.UI
             }
             catch (Java.Lang.Exception ex)
             {
-                LogUtils.LogError("TAG", "BajarRingtone:" + ex, ex);
+                LogUtils.LogError(TAG, "BajarRingtone:" + ex, ex);
             }
 
         }
@@ -126,7 +126,7 @@ namespace NorleNo.Droid.UI
             }
             catch (Java.Lang.Exception ex)
             {
-                LogUtils.LogError("TAG", "Error play:" + ex, ex);
+                LogUtils.LogError(TAG, "Error play:" + ex, ex);
             }
         }
 

@@ -5,7 +5,6 @@ using Android.Content;
 using Android.Content.PM;
 using Android.Runtime;
 using Android.Support.V4.App;
-using Android.Support.V4.View;
 using Android.Views;
 using Android.Widget;
 using Android.OS;
