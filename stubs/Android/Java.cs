@@ -56,7 +56,7 @@ namespace Java.Interop
 
 namespace Android.Runtime
 {
-    public enum JniHandleOwnership { DoNotTransfer, TransferLocalRef, TransferGlobalRef }
+    public enum JniHandleOwnership { DoNotTransfer }
 
     public static class ResourceIdManager
     {

@@ -12,12 +12,11 @@ namespace Android.Views
 {
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
-    public enum ScrollbarStyles { InsideOverlay = 0, OutsideOverlay = 33554432 }
+    public enum ScrollbarStyles { OutsideOverlay = 33554432 }
 
     public class Display : Java.Lang.Object
     {
         public int Width => 1280;
-        public int Height => 720;
     }
 
     public class WindowManager
@@ -100,7 +99,7 @@ namespace Android.Views
 
 namespace Android.Widget
 {
-    public enum ChoiceMode { None, Single, Multiple }
+    public enum ChoiceMode { None, Single }
 
     public enum ToastLength { Short, Long }
 

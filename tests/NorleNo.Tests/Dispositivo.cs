@@ -10,11 +10,13 @@ using Xunit;
 namespace NorleNo.Tests
 {
     /// <summary>
-    /// Starts the app as the launcher does, with what the device prints kept in Salida.
+    /// Starts the app as the launcher does, with what the device prints kept in Salida and its log in Log.
     /// </summary>
     static class Dispositivo
     {
         public static StringWriter Salida { get; private set; }
+
+        public static StringWriter Log { get; private set; }
 
         public static Activity Top => Activity.Stack.LastOrDefault();
 
@@ -23,6 +25,8 @@ namespace NorleNo.Tests
             Assert.NotNull(Servidor.Url);
             Salida = new StringWriter();
             Console.SetOut(Salida);
+            Log = new StringWriter();
+            Console.SetError(Log);
             Launcher.Start();
             Until(() => Top is ListActivity home && home.ListView.ChildCount == 9);
         }
