@@ -66,7 +66,8 @@ namespace NorleNo.Device
                             list.PerformItemClick(n);
                             return;
                         }
-                        var view = (n < 0 ? top.ContentView : list.GetChildAt(n))?.FindViewById(top.Resources.GetIdentifier(w[1], "id", top.PackageName));
+                        var id = top.Resources.GetIdentifier(w[1], "id", top.PackageName);
+                        var view = id == 0 ? null : (n < 0 ? top.ContentView : list.GetChildAt(n))?.FindViewById(id);
                         if (view == null) continue;
                         view.PerformClick();
                         return;
