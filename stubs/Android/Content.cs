@@ -87,6 +87,7 @@ namespace Android.Content.Res
         public Java.IO.FileDescriptor FileDescriptor { get; }
         public long StartOffset => 0;
         public long Length { get; }
+        public void Close() { }
     }
 
     public class Resources : Java.Lang.Object

@@ -5,6 +5,8 @@ namespace Java.Lang
     {
         internal string Texto;
         public static implicit operator Object(string value) => new Object { Texto = value };
+        public static implicit operator Object(int value) => new Object { Texto = value.ToString() };
+        public static explicit operator int(Object value) => int.Parse(value.Texto);
         public override string ToString() => Texto ?? base.ToString();
     }
 

@@ -123,7 +123,7 @@ namespace Android.Widget
         public ImageView(Context context) : base(context) { }
         public Drawable Drawable { get; private set; }
         public void SetImageDrawable(Drawable drawable) => Drawable = drawable;
-        public void SetImageResource(int resId) => Drawable = Drawable.FromResource(resId);
+        public void SetImageResource(int resId) => Drawable = resId == 0 ? null : Drawable.FromResource(resId);
     }
 
     public class ItemClickEventArgs : EventArgs

@@ -20,7 +20,7 @@ namespace NorleNo.Tests
 
         public static Activity Top => Activity.Stack.LastOrDefault();
 
-        public static void Start()
+        public static void Start(int filas = 9)
         {
             Assert.NotNull(Servidor.Url);
             Salida = new StringWriter();
@@ -28,7 +28,7 @@ namespace NorleNo.Tests
             Log = new StringWriter();
             Console.SetError(Log);
             Launcher.Start();
-            Until(() => Top is ListActivity home && home.ListView.ChildCount == 9);
+            Until(() => Top is ListActivity home && home.ListView.ChildCount == filas);
         }
 
         public static void Until(Func<bool> condicion)

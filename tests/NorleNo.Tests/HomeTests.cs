@@ -1,4 +1,7 @@
+using System;
 using Android.App;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.Hosting;
 using NorleNo.Droid.UI;
 using Xunit;
 using static NorleNo.Tests.Dispositivo;
@@ -29,6 +32,28 @@ namespace NorleNo.Tests
             Assert.IsType<HomeActivity>(Top);
             Run("tap 8");
             Assert.IsType<RingtonesActivity>(Top);
+        }
+
+        [Fact]
+        public void ASectionWhoseTagHasNoDrawableGetsARowWithoutAPicture()
+        {
+            var url = "http://127.0.0.1:" + Servidor.FreePort() + "/";
+            var server = WebApplication.Create();
+            server.MapGet("/secciones", () => new[] { new { name = "Nueva", filterTag = "nueva" }, new { name = "Bloopers", filterTag = "bloopers" } });
+            server.Urls.Add(url);
+            server.Start();
+            Assert.NotNull(Servidor.Url);
+            Environment.SetEnvironmentVariable("NORLENO_API_URL", url);
+            try
+            {
+                Start(2);
+                Assert.EndsWith("LinearLayout #ll_row\n        ImageView #img_button\n  row 1:\n    MainView\n      LinearLayout #ll_row 1280x400\n        ImageView #img_button [bloopers 640x200]\n", Run("show"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("NORLENO_API_URL", Servidor.Url);
+                server.StopAsync().Wait();
+            }
         }
     }
 }

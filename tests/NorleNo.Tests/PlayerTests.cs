@@ -27,6 +27,7 @@ namespace NorleNo.Tests
             Assert.Contains("TextView #tv_visitas \"Visitas: 987\"\n  TextView #tv_descripcion \"Una seleccion de los bloopers", screen);
 
             var webView = Top.FindViewById<WebView>(Resource.Id.wv_video);
+            Assert.False(webView.Settings.AllowFileAccess);
             Run("back");
             Assert.Equal("file:///android_asset/blank.html", webView.Url);
             Assert.IsType<PlayLlistActivity>(Top);

@@ -30,6 +30,8 @@ namespace NorleNo.Tests
                     + "Toast: El ringtone \"aplausos\" se bajo correctamente. Gracias\n", Run("click btn_bajar 1"));
                 Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Assets", "aplausos.aac")), File.ReadAllBytes(saved));
 
+                Directory.CreateDirectory(Path.Combine(storage, "Ringtones", "risa.aac"));
+                Assert.Equal("", Run("click btn_bajar 0"));
                 Assert.Equal("", Run("click btn_play 2"));
                 Assert.Equal("", Run("click btn_bajar 2"));
                 Assert.False(File.Exists(Path.Combine(storage, "Ringtones", "bocina.aac")));

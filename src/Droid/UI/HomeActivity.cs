@@ -136,13 +136,17 @@ namespace NorleNo.Droid.UI
 
                 // The picture is scaled to fill the width and keep its aspect ratio. For example,
                 // a 1280 px display and a 640x200 drawable give scale 2.0 and a row height of 400.
-                var scaleW = width / (double)image.Drawable.IntrinsicWidth;
+                // A tag with no drawable leaves the row without a picture and its size as it is.
+                if (image.Drawable != null)
+                {
+                    var scaleW = width / (double)image.Drawable.IntrinsicWidth;
 
-                LogUtils.LogInfo(TAG, "scaleW " + scaleW);
-                var params1 = layout.LayoutParameters;
-                params1.Width = width;
-                params1.Height = (int)(image.Drawable.IntrinsicHeight * scaleW);
-                layout.LayoutParameters = params1;
+                    LogUtils.LogInfo(TAG, "scaleW " + scaleW);
+                    var params1 = layout.LayoutParameters;
+                    params1.Width = width;
+                    params1.Height = (int)(image.Drawable.IntrinsicHeight * scaleW);
+                    layout.LayoutParameters = params1;
+                }
                 itemListingView.Seccion = seccion;
                 image.SetImageResource(seccion.ImageResourceId);
                 

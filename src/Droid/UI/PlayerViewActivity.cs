@@ -17,7 +17,7 @@ namespace NorleNo.Droid.UI
     [Activity(ScreenOrientation = ScreenOrientation.Portrait)]
     public class PlayerViewActivity : Activity
     {
-        private static WebView webView;
+        private WebView webView;
         private static readonly string TAG = LogUtils.MakeLogTag("PlayerViewActivity");
         private const string htmlPre = "<html><head> <meta name=\"viewport\" content=\"target-densitydpi=device-dpi\" />" +
                                              "<script language=\"JavaScript\" type=\"text/JavaScript\" src=\"http://admin.brightcove.com/js/BrightcoveExperiences.js\"></script>" +
@@ -128,7 +128,7 @@ namespace NorleNo.Droid.UI
 
             webView.Settings.JavaScriptEnabled = true;
             webView.Settings.PluginsEnabled = true;
-            webView.Settings.AllowFileAccess = true;
+            webView.Settings.AllowFileAccess = false;
 
 
             webView.Post(() =>
@@ -190,13 +190,13 @@ namespace NorleNo.Droid.UI
             public override void OnPageStarted(WebView view, string url, Bitmap favicon)
             {
                
-                webView.Visibility = ViewStates.Invisible;
+                view.Visibility = ViewStates.Invisible;
             }
 
             public override void OnPageFinished(WebView view, string url)
             {
                 
-                webView.Visibility = ViewStates.Visible;
+                view.Visibility = ViewStates.Visible;
                 
                 _progress.Visibility = ViewStates.Invisible;
             }

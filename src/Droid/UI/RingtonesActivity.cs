@@ -88,7 +88,7 @@ namespace NorleNo.Droid.UI
 
                 Toast.MakeText(this, "El ringtone \"" + ringtone.File + "\" se bajo correctamente. Gracias", ToastLength.Long).Show();
             }
-            catch (Java.Lang.Exception ex)
+            catch (Exception ex)
             {
                 LogUtils.LogError(TAG, "BajarRingtone:" + ex, ex);
             }
@@ -121,6 +121,7 @@ namespace NorleNo.Droid.UI
 
                 _player.Looping = false;
                 _player.SetDataSource(afd.FileDescriptor, afd.StartOffset, afd.Length);
+                afd.Close();
                 _player.Prepare();
                 _player.Start();
             }
@@ -213,19 +214,29 @@ namespace NorleNo.Droid.UI
 
                 llBg.SetBackgroundResource( imageResource );
 
+                // A recycled row keeps the handlers added when it was inflated; they read the
+                // position the row shows now from its tag.
+                view.Tag = position;
+
                 var btnPlay = view.FindViewById<Button>(Resource.Id.btn_play);
-                btnPlay.Click += (sender, args) =>
+                if (convertView == null)
                 {
-                    LogUtils.LogInfo(TAG, "btnPlay:" + position);
-                    _activity.Play(position);
-                };
+                    btnPlay.Click += (sender, args) =>
+                    {
+                        LogUtils.LogInfo(TAG, "btnPlay:" + (int)view.Tag);
+                        _activity.Play((int)view.Tag);
+                    };
+                }
 
                 var btnBajarRingtone = view.FindViewById<Button>(Resource.Id.btn_bajar);
-                btnBajarRingtone.Click += (sender, args) =>
+                if (convertView == null)
                 {
-                    LogUtils.LogInfo(TAG, "btnBajar:" + position);
-                    _activity.BajarRingtone(position);
-                };
+                    btnBajarRingtone.Click += (sender, args) =>
+                    {
+                        LogUtils.LogInfo(TAG, "btnBajar:" + (int)view.Tag);
+                        _activity.BajarRingtone((int)view.Tag);
+                    };
+                }
                 return view;
             }
           
