@@ -42,6 +42,7 @@ namespace NorleNo.Tests
             server.MapGet("/secciones", () => new[] { new { name = "Nueva", filterTag = "nueva" }, new { name = "Bloopers", filterTag = "bloopers" } });
             server.Urls.Add(url);
             server.Start();
+            // The shared server sets NORLENO_API_URL when it starts, so it starts before this one is set.
             Assert.NotNull(Servidor.Url);
             Environment.SetEnvironmentVariable("NORLENO_API_URL", url);
             try
