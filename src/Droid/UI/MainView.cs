@@ -21,11 +21,11 @@ namespace NorleNo.Droid.UI
         public MainView(Context context) : base(context)
         {
 
-            var inflater = (LayoutInflater)Context.GetSystemService(Context.LayoutInflaterService).JavaCast<LayoutInflater>();
+            var inflater = Context.GetSystemService(Context.LayoutInflaterService).JavaCast<LayoutInflater>();
             inflater.Inflate(Resource.Layout.HomeListItem, this, true);
         }
 
-        private Seccion bi;
+        private Seccion _seccion;
 
         /// <summary>
         /// Set by the adapter to the section the row currently shows.
@@ -33,10 +33,10 @@ namespace NorleNo.Droid.UI
         public Seccion Seccion
         {
 
-            get { return bi; }
+            get { return _seccion; }
             set
             {
-                bi = value;
+                _seccion = value;
             }
         }
     }
