@@ -142,10 +142,10 @@ namespace NorleNo.Droid.UI
                     var scaleW = width / (double)image.Drawable.IntrinsicWidth;
 
                     LogUtils.LogInfo(TAG, "scaleW " + scaleW);
-                    var params1 = layout.LayoutParameters;
-                    params1.Width = width;
-                    params1.Height = (int)(image.Drawable.IntrinsicHeight * scaleW);
-                    layout.LayoutParameters = params1;
+                    var layoutParams = layout.LayoutParameters;
+                    layoutParams.Width = width;
+                    layoutParams.Height = (int)(image.Drawable.IntrinsicHeight * scaleW);
+                    layout.LayoutParameters = layoutParams;
                 }
                 itemListingView.Seccion = seccion;
                 image.SetImageResource(seccion.ImageResourceId);
