@@ -156,10 +156,10 @@ namespace NorleNo.Droid.UI
         private int GetScale()
         {
             Display display = WindowManager.DefaultDisplay;
-            double val = display.Width / 820d;
-            int val2 = (int)(val * 100d);
-            LogUtils.LogError(TAG, val2.ToString());
-            return val2;
+            double ratio = display.Width / 820d;
+            int scale = (int)(ratio * 100d);
+            LogUtils.LogError(TAG, scale.ToString());
+            return scale;
         }
 
         protected override void OnPause()
