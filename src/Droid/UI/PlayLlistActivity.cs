@@ -153,7 +153,7 @@ namespace NorleNo.Droid.UI
                 if (convertView == null)
                 {
                     var inflator = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
-                    view = inflator.Inflate(Resource.Layout.PlaylistItem, parent, false) as LinearLayout;
+                    view = inflator.Inflate(Resource.Layout.PlaylistItem, parent, false);
 
                     holder = new ViewHolder
                     {
