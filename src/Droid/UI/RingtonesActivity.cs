@@ -165,8 +165,7 @@ namespace NorleNo.Droid.UI
             // BajarRingtone use.
             _viewModel.GetRingtonesAsync().ContinueWith(t => RunOnUiThread(() =>
             {
-                List<Ringtone> listRingtons = _viewModel.ListRingtons;
-                ListView.Adapter = new RingtonsArrayAdapter(this, listRingtons);
+                ListView.Adapter = new RingtonsArrayAdapter(this, _viewModel.ListRingtons);
 
                 ListView.RefreshDrawableState();
 
